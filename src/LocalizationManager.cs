@@ -1,6 +1,8 @@
 using UnityEngine;
 
 // Managing localization is done with a C# Enum for simplicity
+public enum GameLanguage { English, Spanish, French, Chinesse, Arabic, Portugesse, Hindi }
+
 public class LocalizationManager : MonoBehaviour
 {
     // The selected language the player selected

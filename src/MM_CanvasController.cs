@@ -98,6 +98,7 @@ public class MM_CanvasController : MonoBehaviour
 
     public void QuitClick()
     {
+        Application.Quit();
     }
 
     // Function to set music ON or OFF
