@@ -24,6 +24,7 @@ public static class Program
         Application.quitting += () => Say("Application.Quit: the game closes");
 
         Say("== Main menu");
+        SceneManager.LoadScene("MainMenu");
         MM_CanvasController menu = MainMenuScene();
         for (int frame = 1, shown = 0; shown < menu.MenuButtons.Length; ++frame)
         {
