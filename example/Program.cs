@@ -29,7 +29,8 @@ public static class Program
         for (int frame = 1, shown = 0; shown < menu.MenuButtons.Length; ++frame)
         {
             EngineLoop.Step();
-            if (menu.MenuButtons.Count(b => b.activeSelf) != shown) Say($"frame {frame}: buttons shown", shown = menu.MenuButtons.Count(b => b.activeSelf), "of", menu.MenuButtons.Length);
+            int nowShown = menu.MenuButtons.Count(b => b.activeSelf);
+            if (nowShown != shown) Say($"frame {frame}: buttons shown", shown = nowShown, "of", menu.MenuButtons.Length);
         }
         for (int click = 0; click < 2; ++click)
         {
