@@ -32,9 +32,9 @@ public class ColorPickerController : MonoBehaviour
             float x = Mathf.Clamp(localPoint.x / width, 0f, 1f);
             float y = Mathf.Clamp(localPoint.y / height, 0f, 1f);
 
-            // For example, 0.75 across a 256-pixel texture gives column 192.
-            int texX = Mathf.RoundToInt(x * ColorPickerTexture.width);
-            int texY = Mathf.RoundToInt(y * ColorPickerTexture.height);
+            // For example, 0.75 across a 256-pixel texture gives column 191; the right edge, 255.
+            int texX = Mathf.RoundToInt(x * (ColorPickerTexture.width - 1));
+            int texY = Mathf.RoundToInt(y * (ColorPickerTexture.height - 1));
 
             Color selectedColor = ColorPickerTexture.GetPixel(texX, texY);
 

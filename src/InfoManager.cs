@@ -162,8 +162,6 @@ public class InfoManager : MonoBehaviour
             Debug.Log("Error authorizing access to database");
         });
 
-        // Submit the player's answers to the database link 
-        RestClient.Post(DatabaseLink, p);
         // Starts a fresh record for the next player; the authorised post already holds its own
         // JSON, taken earlier.
         p = new Player();

@@ -31,20 +31,19 @@ public class PlayerRecordTests : SceneTest
         info.AddPlayerInfoToDB();
         server.Stop();
 
-        foreach (string path in new[] { "/.json", "/players.json" })
-        {
-            JsonElement[] records = server.Records[path].Values.Select(r => JsonDocument.Parse(r).RootElement).ToArray();
-            Assert.Equal(2, records.Length);
-            JsonElement record = records.Single(r => r.GetProperty("Username").ValueKind == JsonValueKind.String);
-            Assert.Equal("Ana", record.GetProperty("Username").GetString());
-            Assert.Equal(12, record.GetProperty("Age").GetInt32());
-            Assert.Equal("Chile", record.GetProperty("Country").GetString());
-            Assert.Equal(3, record.GetProperty("Score").GetInt32());
-            Assert.Equal(new[] { "Q1", "Q2", "Q3", "Q4", "Q5" }, record.GetProperty("Questions").EnumerateArray().Select(q => q.GetProperty("QuestionAsked").GetString()));
-            Assert.False(record.GetProperty("Questions")[1].GetProperty("Correct").GetBoolean());
-            Assert.Equal("Very", record.GetProperty("HowEducational").GetString());
-            Assert.Equal("Quite", record.GetProperty("HowFun").GetString());
-        }
+        // Each record is stored once, by the signed-in post alone.
+        Assert.Equal(new[] { "/.json" }, server.Records.Keys);
+        JsonElement[] records = server.Records["/.json"].Values.Select(r => JsonDocument.Parse(r).RootElement).ToArray();
+        Assert.Equal(2, records.Length);
+        JsonElement record = records.Single(r => r.GetProperty("Username").ValueKind == JsonValueKind.String);
+        Assert.Equal("Ana", record.GetProperty("Username").GetString());
+        Assert.Equal(12, record.GetProperty("Age").GetInt32());
+        Assert.Equal("Chile", record.GetProperty("Country").GetString());
+        Assert.Equal(3, record.GetProperty("Score").GetInt32());
+        Assert.Equal(new[] { "Q1", "Q2", "Q3", "Q4", "Q5" }, record.GetProperty("Questions").EnumerateArray().Select(q => q.GetProperty("QuestionAsked").GetString()));
+        Assert.False(record.GetProperty("Questions")[1].GetProperty("Correct").GetBoolean());
+        Assert.Equal("Very", record.GetProperty("HowEducational").GetString());
+        Assert.Equal("Quite", record.GetProperty("HowFun").GetString());
     }
 
     [Fact]
