@@ -9,7 +9,6 @@ public class BoxManager : MonoBehaviour
     {
         // Only Pushables present when this starts are collected; any created later are not reset.
         BoxesInWorld = new List<Pushable>();
-        FindObjectsOfType(typeof(Pushable));
         foreach (Pushable BoxObj in FindObjectsOfType(typeof(Pushable)))
         {
             BoxesInWorld.Add(BoxObj);
