@@ -131,7 +131,7 @@ public class InfoManager : MonoBehaviour
         {
             Uri = url,
             Timeout = 10,
-            BodyString = body //kee request body as a string
+            BodyString = body //keep request body as a string
         }).Then(response =>
         {
             // Valid, send the player info to the database
