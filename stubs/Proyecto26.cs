@@ -28,9 +28,6 @@ namespace Proyecto26
         // The reply is read into T with JsonUtility.
         public static Promise<T> Post<T>(RequestHelper options) => new Promise<T>(() => JsonUtility.FromJson<T>(Send(options)));
 
-        // The body is sent as JsonUtility writes it.
-        public static Promise<string> Post(string url, object body) => new Promise<string>(() => Send(new RequestHelper { Uri = url, BodyString = JsonUtility.ToJson(body) }));
-
         private static string Send(RequestHelper options)
         {
             string host = Environment.GetEnvironmentVariable("RESTCLIENT_HOST");
