@@ -205,7 +205,6 @@ public static class Program
         var info = Make<InfoManager>("InfoManager");
         info.LManager = info.gameObject.AddComponent<LocalizationManager>();
         info.LManager.DefaultLanguage = GameLanguage.English;
-        info.DatabaseLink = "https://game-database.example/players.json";
         Make<SoundManager>("SoundManager");
         var scenes = Make<MM_SceneManager>("SceneManager");
         scenes.MainMenuClickScene = "MainMenu";

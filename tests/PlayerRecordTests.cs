@@ -14,7 +14,6 @@ public class PlayerRecordTests : SceneTest
         var server = new DatabaseServer(0);
         Environment.SetEnvironmentVariable("RESTCLIENT_HOST", server.Url);
         InfoManager info = Info(GameLanguage.English);
-        info.DatabaseLink = "https://game-database.example/players.json";
         var menuOnly = new GameObject("MenuOnly");
         EngineLoop.Step();
         info.SetPlayerQuizAnswers(new[] { "Ana", "12", "Chile", "Some" });
@@ -53,7 +52,6 @@ public class PlayerRecordTests : SceneTest
         server.Stop();
         Environment.SetEnvironmentVariable("RESTCLIENT_HOST", server.Url);
         InfoManager info = Info(GameLanguage.English);
-        info.DatabaseLink = "https://game-database.example/players.json";
         EngineLoop.Step();
         TextWriter console = Console.Out;
         var log = new StringWriter();
